@@ -1,7 +1,34 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+
+
+/// <summary>
+/// Keeps the game data across scene loads and writes it to the save file.
+/// </summary>
+public class GameControl : MonoBehaviour
+{
+    public GameData gameData = new GameData();
+
+    void Awake()
+    {
+        DontDestroyOnLoad(gameObject);
+    }
+
+    /// <summary>
+    /// Fills the save file info, then writes gameData as JSON to fileName in the persistent data path.
+    /// </summary>
+    public void SaveGame(string fileName)
+    {
+        gameData.lastSaveFile = fileName;
+        gameData.lastSaveTime = DateTime.Now.Ticks;
+        gameData.savedScene = SceneManager.GetActiveScene().name;
+        gameData.sceneWasSaved = true;
+        File.WriteAllText(Path.Combine(Application.persistentDataPath, fileName), JsonUtility.ToJson(gameData));
+    }
+}
 
 
 [System.Serializable]
