@@ -92,6 +92,9 @@ public class CatController : Character
     public override void Die()
     {
         base.Die();
+        // A cat that cannot die plays on.
+        if (IsAlive())
+            return;
         Debug.Log("Player: Die");
         StartCoroutine(Dead());
     }
