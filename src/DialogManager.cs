@@ -73,8 +73,10 @@ public class DialogManager : MonoBehaviour
         Debug.Log("End of the dialog");
         dialogIsDisplayed = false;
         anim.SetBool("IsOpen", false);
-        // actionAtEnd must be set before a dialog ends, or this throws.
-        actionAtEnd.Invoke();
+        // The end action runs once; a dialog whose caller set none just closes.
+        ActionAtEnd action = actionAtEnd;
+        actionAtEnd = null;
+        action?.Invoke();
     }
 
     /// <summary>
