@@ -106,7 +106,7 @@ public static class Levels
             objSecondChoice = Choice("SecondChoice", questionManager.SecondChoiceSelected, questionPanel.transform),
             objThirdChoice = Choice("ThirdChoice", questionManager.ThirdChoiceSelected, questionPanel.transform),
             right = Platform("QuestionPlatform", 233, 0.25f, 233, 4.75f, false).gameObject,
-            wrong = Box("QuestionWall", 236, 2, 1, 4),
+            wrong = Box("QuestionWall", 235, 2, 1, 4),
         };
 
         // The level end, the talk button, the pause menu and the cheats.
