@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -78,7 +79,7 @@ public static class Host
                     return "no button " + words[1] + " is shown";
                 button.onClick.Invoke();
                 return null;
-            case "put" when words.Length == 3 && float.TryParse(words[1], out float x) && float.TryParse(words[2], out float y):
+            case "put" when words.Length == 3 && float.TryParse(words[1], CultureInfo.InvariantCulture, out float x) && float.TryParse(words[2], CultureInfo.InvariantCulture, out float y):
                 GameObject cat = GameObject.FindGameObjectWithTag("Player");
                 cat.transform.position = new Vector3(x, y);
                 cat.GetComponent<Rigidbody2D>().velocity = new Vector2(0, 0);
