@@ -1,0 +1,26 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+// The engine's state is static: the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Each test starts the game afresh on the first level, as the start does, and plays commands.</summary>
+public abstract class Level
+{
+    protected Level() => Host.Start();
+
+    protected static void Play(params string[] commands)
+    {
+        foreach (string command in commands)
+            Assert.Null(Host.Run(command));
+    }
+
+    protected static void Put(float x, float y) => Play(FormattableString.Invariant($"put {x} {y}"));
+
+    protected static CatController Cat => Object.FindObjectOfType<CatController>();
+
+    protected static GameObject Find(string name) => Object.FindObjectsOfType<Transform>().Single(t => t.gameObject.name == name).gameObject;
+}
