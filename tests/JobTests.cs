@@ -255,7 +255,7 @@ public class JobTests : Level
         GameData gameData = gameControl.gameData;
         Play("put 228 0.5", "wait 2", "click QuestionContinue", "click QuestionContinue", "click FirstChoice");
         Assert.Contains("\"answeredQuestion\":true,\"answerWasRight\":false", File.ReadAllText(save));
-        Play("click Pause", "click Restart", "wait 1");
+        Play("put 120 1", "wait 250");
         Assert.Same(gameControl, Object.FindObjectOfType<GameControl>());
         Assert.Same(gameData, gameControl.gameData);
     }
