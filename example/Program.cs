@@ -51,13 +51,14 @@ public static class Host
     public static string Run(string command)
     {
         string[] words = command.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        string[] keys = words.Length > 1 ? words[1].Split('+') : null;
         switch (words.FirstOrDefault())
         {
-            case "hold" when words.Length is 2 or 3 && Count(words, 2) is int frames && Known(words[1].Split('+')):
-                foreach (string key in words[1].Split('+'))
+            case "hold" when words.Length is 2 or 3 && Count(words, 2) is int frames && Known(keys):
+                foreach (string key in keys)
                     Input.Hold(key);
                 Frames(frames);
-                foreach (string key in words[1].Split('+'))
+                foreach (string key in keys)
                     Input.Release(key);
                 return null;
             case "type" when words.Length == 2 && Known(words[1].Select(letter => letter.ToString())):
