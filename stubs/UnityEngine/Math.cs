@@ -48,6 +48,9 @@ namespace UnityEngine
     {
         public Vector3 center;
         public Vector3 size;
+
+        public Vector3 min => center - size * 0.5f;
+        public Vector3 max => center + size * 0.5f;
     }
 
     public static class Mathf

@@ -117,8 +117,7 @@ namespace UnityEngine
         }
 
         private static Vector3 Closest(Bounds box, Vector3 point) => new Vector3(
-            System.Math.Clamp(point.x, box.center.x - box.size.x / 2, box.center.x + box.size.x / 2),
-            System.Math.Clamp(point.y, box.center.y - box.size.y / 2, box.center.y + box.size.y / 2));
+            System.Math.Clamp(point.x, box.min.x, box.max.x), System.Math.Clamp(point.y, box.min.y, box.max.y));
 
         private static void Tell((Collider2D a, Collider2D b, bool trigger) pair, string phase)
         {
@@ -131,8 +130,8 @@ namespace UnityEngine
             // The contact lies in the middle of the area where the two boxes touch.
             Bounds a = pair.a.bounds, b = pair.b.bounds;
             Vector2 point = new Vector2(
-                (System.Math.Max(a.center.x - a.size.x / 2, b.center.x - b.size.x / 2) + System.Math.Min(a.center.x + a.size.x / 2, b.center.x + b.size.x / 2)) / 2,
-                (System.Math.Max(a.center.y - a.size.y / 2, b.center.y - b.size.y / 2) + System.Math.Min(a.center.y + a.size.y / 2, b.center.y + b.size.y / 2)) / 2);
+                (System.Math.Max(a.min.x, b.min.x) + System.Math.Min(a.max.x, b.max.x)) / 2,
+                (System.Math.Max(a.min.y, b.min.y) + System.Math.Min(a.max.y, b.max.y)) / 2);
             ContactPoint2D[] contacts = { new ContactPoint2D { point = point } };
             PlayerLoop.Message(pair.a.gameObject, "OnCollision" + phase + "2D", new Collision2D { gameObject = pair.b.gameObject, contacts = contacts });
             PlayerLoop.Message(pair.b.gameObject, "OnCollision" + phase + "2D", new Collision2D { gameObject = pair.a.gameObject, contacts = contacts });
