@@ -200,7 +200,8 @@ public class JobTests : Level
     [Fact]
     public void TheLevelEndTalksThenSavesAndLoadsTheNextLevelAndTheLastLevelReloadsItself()
     {
-        Play("put 228 0.5", "wait 2", "click QuestionContinue", "click QuestionContinue", "click ThirdChoice", "click QuestionContinue");
+        Answer("ThirdChoice");
+        Play("click QuestionContinue");
         Play("put 249 0.5", "wait 40");
         Assert.Equal("Well done!", Find("DialogText").GetComponent<Text>().text);
         Play("click Continue", "click Continue", "wait 1");
@@ -253,7 +254,7 @@ public class JobTests : Level
         Assert.Contains("\"savedScene\":\"Level1\"", File.ReadAllText(save));
         GameControl gameControl = Object.FindObjectOfType<GameControl>();
         GameData gameData = gameControl.gameData;
-        Play("put 228 0.5", "wait 2", "click QuestionContinue", "click QuestionContinue", "click FirstChoice");
+        Answer("FirstChoice");
         Assert.Contains("\"answeredQuestion\":true,\"answerWasRight\":false", File.ReadAllText(save));
         Play("put 120 1", "wait 250");
         Assert.Same(gameControl, Object.FindObjectOfType<GameControl>());

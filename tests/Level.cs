@@ -20,6 +20,10 @@ public abstract class Level
 
     protected static void Put(float x, float y) => Play(FormattableString.Invariant($"put {x} {y}"));
 
+    /// <summary>Brings the cat to the question, steps through its lines and picks a choice.</summary>
+    protected static void Answer(string choice) =>
+        Play("put 228 0.5", "wait 2", "click QuestionContinue", "click QuestionContinue", "click " + choice);
+
     protected static CatController Cat => Object.FindObjectOfType<CatController>();
 
     protected static GameObject Find(string name) => Object.FindObjectsOfType<Transform>().Single(t => t.gameObject.name == name).gameObject;

@@ -47,7 +47,8 @@ public class RuleTests : Level
     public void TheQuestionStaysClosedOnceAnsweredAndAWrongAnswerIsReappliedAfterAReload()
     {
         GameObject wall = Find("QuestionWall");
-        Play("put 228 0.5", "wait 2", "click QuestionContinue", "click QuestionContinue", "click FirstChoice", "click QuestionContinue", "wait 10");
+        Answer("FirstChoice");
+        Play("click QuestionContinue", "wait 10");
         Assert.False(wall.activeInHierarchy);
         Assert.False(Find("QuestionPlatform").GetComponent<MovingPlateform>().running);
         Assert.False(Find("QuestionPanel").GetComponent<Animator>().GetBool("IsOpen"));
