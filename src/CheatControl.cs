@@ -21,7 +21,7 @@ public class CheatControl : MonoBehaviour
     private string[][] cheatCodes;
 
     /// <summary>
-    /// index is one shared progress count across all sequences.
+    /// currentCheat is the sequence in progress and index its count of keys typed.
     /// </summary>
     private int currentCheat;
     private int index;
@@ -40,14 +40,15 @@ public class CheatControl : MonoBehaviour
     {
         if(Input.anyKeyDown)
         {
-            // The first sequence whose next key matches the press advances index; the inner loop
-            // repeats the same test.
+            // The first key picks the sequence; only that sequence's next key advances index. The
+            // inner loop repeats the same test.
             for(int i = 0; i < cheatCodes.Length; i++)
             {
                 for(int j = 0; j < cheatCodes[i].Length; j++)
                 {
-                    if(Input.GetKeyDown(cheatCodes[i][index]))
+                    if((index == 0 || i == currentCheat) && Input.GetKeyDown(cheatCodes[i][index]))
                     {
+                        currentCheat = i;
                         index++;
                         if(index == cheatCodes[i].Length)
                         {

@@ -32,11 +32,11 @@ public class RuleTests : Level
     }
 
     [Fact]
-    public void CheatSequencesShareOneProgressCountAStrayKeyResetsItAndTogglesFlipBack()
+    public void ACheatNeedsItsWholeSequenceAStrayKeyResetsItAndTogglesFlipBack()
     {
         CheatControl cheats = Object.FindObjectOfType<CheatControl>();
         Play("type hxturl");
-        Assert.True(Cat.GetComponent<Collider2D>().isTrigger);
+        Assert.False(Cat.GetComponent<Collider2D>().isTrigger);
         Play("type immqoxf");
         Assert.True(Cat.canDie);
         Play("type 123fly", "type 123fly");
