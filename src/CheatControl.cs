@@ -29,11 +29,11 @@ public class CheatControl : MonoBehaviour
     private void Start()
     {
         cheatCodes = new string[5][];
-        cheatCodes[0] = new string[] { "1", "2", "3", "f", "l", "y"};
-        cheatCodes[1] = new string[] { "h", "o", "t", "a", "r", "u" };
-        cheatCodes[2] = new string[] { "a", "x", "t", "u", "r", "l" };
-        cheatCodes[3] = new string[] { "i", "m", "m", "o", "x", "f" };
-        cheatCodes[4] = new string[] { "s", "p", "e", "e", "d", "z" };
+        cheatCodes[FLYING_CHEAT_INDEX] = new string[] { "1", "2", "3", "f", "l", "y"};
+        cheatCodes[REMOVE_ENNEMIES_CHEAT_INDEX] = new string[] { "h", "o", "t", "a", "r", "u" };
+        cheatCodes[NO_COLLISION_CHEAT_INDEX] = new string[] { "a", "x", "t", "u", "r", "l" };
+        cheatCodes[CANT_DIE_CHEAT_INDEX] = new string[] { "i", "m", "m", "o", "x", "f" };
+        cheatCodes[SPEED_CHEAT_INDEX] = new string[] { "s", "p", "e", "e", "d", "z" };
     }
 
     void Update()
